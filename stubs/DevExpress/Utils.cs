@@ -21,24 +21,16 @@ namespace DevExpress.Utils
 namespace DevExpress.Utils.Svg
 {
    /// <summary>
-   /// An SVG picture, read from resources as bytes through its converter; the stand-in does not draw it.
+   /// An SVG picture, read from resources as bytes through its converter; the stand-in keeps and draws nothing.
    /// </summary>
    [TypeConverter(typeof(SvgImageConverter))]
-   public class SvgImage
-   {
-      public SvgImage(byte[] data)
-      {
-         Data = data;
-      }
-
-      public byte[] Data { get; }
-   }
+   public class SvgImage { }
 
    public class SvgImageConverter : TypeConverter
    {
       public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) => sourceType == typeof(byte[]);
 
-      public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) => new SvgImage((byte[])value);
+      public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) => new SvgImage();
    }
 }
 

@@ -21,15 +21,7 @@ namespace DevExpress.XtraBars
 
    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-   public class ItemClickEventArgs : EventArgs
-   {
-      public ItemClickEventArgs(BarItem item)
-      {
-         Item = item;
-      }
-
-      public BarItem Item { get; }
-   }
+   public class ItemClickEventArgs : EventArgs { }
 
    public class BarItemImageOptions
    {
@@ -46,7 +38,7 @@ namespace DevExpress.XtraBars
 
       public event ItemClickEventHandler ItemClick;
 
-      internal void PerformClick() => ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+      internal void PerformClick() => ItemClick?.Invoke(this, new ItemClickEventArgs());
    }
 
    public class BarButtonItem : BarItem { }
