@@ -11,7 +11,7 @@ namespace BSCOMScanner
    /// <summary>
    /// A barcode scanner on a serial port, opened by the constructor. Each line that the scanner sends,
    /// ended by CR (an LF after it is dropped), is raised as one barcode by OnReadBarcode on a reading
-   /// thread of its own. Bytes become chars one to one (Latin-1), so an FNC1 byte 232 arrives as char 232.
+   /// thread of its own. Each byte becomes the char of its value (Latin-1), so an FNC1 byte 232 arrives as char 232.
    /// </summary>
    public class BSCOMScanner
    {
@@ -21,7 +21,7 @@ namespace BSCOMScanner
 
       public BSCOMScanner(string portName)
       {
-         m_port = new SerialPort(portName) { Encoding = Encoding.GetEncoding(28591) };
+         m_port = new SerialPort(portName);
          m_port.Open();
          new Thread(Read) { IsBackground = true }.Start();
       }
