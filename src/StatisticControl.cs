@@ -229,9 +229,9 @@ namespace HonestSign.Controls
                records.Add(markingLogRecord);
             }
 
-            // Sorting by GTIN keeps each product's records together, so a new file starts only
-            // when GTIN or the weight flag changes from the previous record.
-            records = records.OrderBy(x => x.GTIN).ToList();
+            // Sorting by GTIN and then by the weight flag keeps each product's records together, so
+            // a new file starts only when GTIN or the weight flag changes from the previous record.
+            records = records.OrderBy(x => x.GTIN).ThenBy(x => x.IsWeight).ToList();
 
             string gtin = string.Empty;
             bool isWeight = false;

@@ -201,13 +201,16 @@ public class StatisticControlTests
    public void SaveWritesOneFilePerRunAndAppends()
    {
       string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-      m_honestSign.MarkingLogRecordCollection.Items[1].Code = "a\"b\r\nc";
+      m_honestSign.MarkingLogRecordCollection.Items[1].IsWeight = true;
+      m_honestSign.MarkingLogRecordCollection.Items[2].GTIN = "04600000000011";
+      m_honestSign.MarkingLogRecordCollection.Items[2].IsWeight = false;
+      m_honestSign.MarkingLogRecordCollection.Items[2].Code = "a\"b\r\nc";
       Open();
       Assert.Equal(new[] { "Нет выбранных записей" }, Click("Сохранить выбранные в файл .csv", "OK"));
       new[] { 4, 0, 2, 1 }.ToList().ForEach(View.SelectRow);
       Assert.Equal(new[] { "Сохранить выбранные записи?", null, "Завершено успешно!" }, Save(folder));
       Save(folder);
-      Assert.Equal(new[] { "04600000000011_штучный_02112026091504.csv", "04600000000028_весовой_02112026091630.csv", "04600000000035_штучный_03112026140547.csv" },
+      Assert.Equal(new[] { "04600000000011_весовой_02112026091509.csv", "04600000000011_штучный_02112026091504.csv", "04600000000035_штучный_03112026140547.csv" },
          Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(x => x));
       byte[] bytes = File.ReadAllBytes(Path.Combine(folder, "04600000000011_штучный_02112026091504.csv"));
       string expected = $"\"0104600000000011215Mk7aQ\u001d93dGVz\"{Environment.NewLine}\"a\"\"bc\"{Environment.NewLine}";
