@@ -137,7 +137,6 @@ namespace HonestSign.Controls
                   if (leftSide.Contains(code))
                   {
                      gridView.SelectRow(i);
-                     bool value = gridView.IsRowSelected(i);
                   }
                }
             });
@@ -165,7 +164,6 @@ namespace HonestSign.Controls
                if (markingLogRecord.Code.Contains(barcode))
                {
                   gridView.SelectRow(index);
-                  bool value = gridView.IsRowSelected(index);
                   break;
                }
             }

@@ -99,8 +99,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
       public void UnselectRow(int rowHandle) => Ui(() => m_grid.Rows[rowHandle].Selected = false);
 
-      public bool IsRowSelected(int rowHandle) => Ui(() => m_grid.Rows[rowHandle].Selected);
-
       public bool IsDataRow(int rowHandle) => rowHandle >= 0 && rowHandle < RowCount;
 
       public object GetRow(int rowHandle) => Ui(() => m_grid.Rows[rowHandle].DataBoundItem);
