@@ -110,9 +110,9 @@ namespace HonestSign.Controls
          {
             ComboBoxEdit comboBoxEdit = (ComboBoxEdit)sender;
             // A SelectedIndex of -1 throws, and the catch reports it.
-            ComboBoxItem spPairsItem = (ComboBoxItem)comboBoxEdit.Properties.Items[comboBoxEdit.SelectedIndex];
+            ComboBoxItem comboBoxItem = (ComboBoxItem)comboBoxEdit.Properties.Items[comboBoxEdit.SelectedIndex];
 
-            List<DataRow> rows = m_project.DataSet.Tables["HonestSignCodes"].Rows.OfType<DataRow>().Where(x => (int)x["HonestSignId"] == spPairsItem.TableReference).ToList();
+            List<DataRow> rows = m_project.DataSet.Tables["HonestSignCodes"].Rows.OfType<DataRow>().Where(x => (int)x["HonestSignId"] == comboBoxItem.TableReference).ToList();
 
             // The previous selection is cleared, so picking a product replaces the selection
             // instead of adding to it.
@@ -128,13 +128,13 @@ namespace HonestSign.Controls
                }
                for (int i = 0; i < gridView.RowCount; i++)
                {
-                  string leftSide = (string)gridView.GetRowCellValue(i, "Code");
-                  if (leftSide[0] == 232)
+                  string rowCode = (string)gridView.GetRowCellValue(i, "Code");
+                  if (rowCode[0] == 232)
                   {
-                     leftSide = leftSide.Substring(1, leftSide.Length - 1);
+                     rowCode = rowCode.Substring(1, rowCode.Length - 1);
                   }
                   // This is a substring match, so one product code can select several grid rows.
-                  if (leftSide.Contains(code))
+                  if (rowCode.Contains(code))
                   {
                      gridView.SelectRow(i);
                   }
